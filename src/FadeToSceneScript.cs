@@ -32,7 +32,7 @@ public class FadeToSceneScript : MonoBehaviour
         {
             case 0:
                 AudioListener.volume = Mathf.Clamp(1f - fadeImage.GetComponent<RectTransform>().localScale.y / 2, 0, 1);
-                fadeImage.GetComponent<RectTransform>().localScale += (new Vector3(1f,2f,1f) - fadeImage.GetComponent<RectTransform>().localScale) * 0.1f;
+                fadeImage.GetComponent<RectTransform>().localScale += (new Vector3(1f,2f,1f) - fadeImage.GetComponent<RectTransform>().localScale) * fadeRate;
                 if (fadeImage.GetComponent<RectTransform>().localScale.y >= 1.9f)
                 {
                     state = 1;
@@ -47,9 +47,14 @@ public class FadeToSceneScript : MonoBehaviour
                 break;
 
             case 2:
+                if (spawnsPlayer)
+                {
+                    Instantiate(playerPrefab, spawnPosition, Quaternion.identity);
+                    spawnsPlayer = false;
+                }
                 fadeImage.color += (GameDatabase.currentPalette.colors[4] - fadeImage.color) * 0.2f;
                 AudioListener.volume = Mathf.Clamp(1f - fadeImage.GetComponent<RectTransform>().localScale.y / 2, 0, 1);
-                fadeImage.GetComponent<RectTransform>().localScale += (new Vector3(1f, -0.2f, 1f) - fadeImage.GetComponent<RectTransform>().localScale) * 0.1f;
+                fadeImage.GetComponent<RectTransform>().localScale += (new Vector3(1f, -0.2f, 1f) - fadeImage.GetComponent<RectTransform>().localScale) * fadeRate;
                 if (fadeImage.GetComponent<RectTransform>().localScale.y <= 0)
                 {
                     state = 3;

@@ -97,7 +97,7 @@ static class Scenes
     {
         if (camera) Make("Main Camera", V(0, 0, -10), "MainCamera", null, typeof(Camera));
         Make("Theme", V(0, 0), "Untagged", null, typeof(AudioSource), typeof(ThemeTuneController));
-        Sprite("Backdrop", V(0, 0, 5), "fourth");
+        Sprite("Scenery", V(0, 0, 5), "fourth");
     }
 
     static void Title()

@@ -76,7 +76,7 @@ public static class Player
                 Wait(1);
                 break;
             case "axis":
-                Input.axes[arg] = float.Parse(w.Length > 2 ? w[2] : "0", CultureInfo.InvariantCulture);
+                Input.axes[arg] = float.TryParse(w.Length > 2 ? w[2] : "", NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : 0;
                 break;
             case "look":
                 Look();

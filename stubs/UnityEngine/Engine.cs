@@ -41,9 +41,14 @@ namespace UnityEngine
             return new[] { g }.Concat(g.transform.children.ToList().SelectMany(c => Tree(c.gameObject, activeOnly)));
         }
 
+        static List<MonoBehaviour> Behaviours()
+        {
+            return InPlay().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+        }
+
         public static void Frame()
         {
-            List<MonoBehaviour> behaviours = InPlay().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> behaviours = Behaviours();
             foreach (MonoBehaviour b in behaviours)
             {
                 if (!b.started && b.gameObject.inPlay)
@@ -72,7 +77,7 @@ namespace UnityEngine
         {
             SceneManager.pending = null;
             foreach (GameObject g in roots.Where(g => !g.kept).ToList()) Remove(g);
-            List<MonoBehaviour> kept = InPlay().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> kept = Behaviours();
             SceneManager.scenes[scene]();
             loaded?.Invoke(scene);
             foreach (MonoBehaviour b in kept) Send(b, "OnLevelWasLoaded");

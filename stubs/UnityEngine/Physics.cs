@@ -58,17 +58,15 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
         public bool isTrigger;
 
-        internal bool Holds(Vector3 p)
+        static bool Within(Vector3 d, Vector3 extent)
         {
-            Vector3 d = p - transform.position;
-            return Mathf.Abs(d.x) < size.x / 2 && Mathf.Abs(d.y) < size.y / 2 && Mathf.Abs(d.z) < size.z / 2;
+            return Mathf.Abs(d.x) < extent.x / 2 && Mathf.Abs(d.y) < extent.y / 2 && Mathf.Abs(d.z) < extent.z / 2;
         }
 
-        internal bool Meets(Collider o, Vector3 at)
-        {
-            Vector3 d = at - o.transform.position;
-            return Mathf.Abs(d.x) < (size.x + o.size.x) / 2 && Mathf.Abs(d.y) < (size.y + o.size.y) / 2 && Mathf.Abs(d.z) < (size.z + o.size.z) / 2;
-        }
+        internal bool Holds(Vector3 p) { return Within(p - transform.position, size); }
+
+        /// <summary>Whether this box, placed at at, overlaps o.</summary>
+        internal bool Meets(Collider o, Vector3 at) { return Within(at - o.transform.position, size + o.size); }
 
         internal static IEnumerable<Collider> All()
         {

@@ -43,7 +43,7 @@ public class GameDatabase : MonoBehaviour
         if (newPalettes.Count > 0)
         {
             int random = Random.Range(0, newPalettes.Count);
-            if (paletteOverride != -1 && paletteOverride != 0)
+            if (paletteOverride != -1 && paletteOverride != 0 && paletteOverride <= newPalettes.Count)
             {
                 random = paletteOverride - 1;
             }

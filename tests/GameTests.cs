@@ -85,6 +85,12 @@ public class GameTests
         Assert.Equal("Palette #" + GameDatabase.currentPalette.name, Get<Text>("Label").text);
         Assert.Same(GameDatabase.currentPalette.themeTune, Get<AudioSource>("Theme").playing);
         Assert.True(Get<AudioSource>("Theme").volume >= 1);
+        db.paletteOverride = 2;
+        PaletteObject second = db.newPalettes[1];
+        Go("Level01");
+        Assert.Same(second, GameDatabase.currentPalette);
+        for (int i = 0; i < 3; i++) Go("Level01");
+        Assert.Empty(db.newPalettes);
     }
 
     [Fact]

@@ -212,7 +212,7 @@ static class Scenes
         GameObject player = Make("Player", position, "Player", null, typeof(CharacterController));
         player.GetComponent<CharacterController>().size = V(1, 2, 1);
         var fps = player.AddComponent<FPSController>();
-        fps.moveSpeed = 1.2f;
+        fps.moveSpeed = 0.2f;
         fps.agony = Clip("agony", 2);
         Make("Main Camera", position + V(0, 0.5f), "MainCamera", player.transform, typeof(Camera));
         return player;

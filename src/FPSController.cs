@@ -26,7 +26,7 @@ public class FPSController : MonoBehaviour
 	void Update ()
     {
         m_tran.Rotate(0, Input.GetAxis("Horizontal") * 2, 0);
-        movement.z = ((Input.GetAxis("Vertical") * moveSpeed) - movement.z) * 0.2f;
+        movement.z += ((Input.GetAxis("Vertical") * moveSpeed) - movement.z) * 0.2f;
 
         m_char.Move(m_tran.TransformDirection(movement));
 

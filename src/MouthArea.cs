@@ -13,6 +13,7 @@ public class MouthArea : MonoBehaviour
 	void Update ()
     {
         m_timer -= Time.deltaTime;
+        dylan.talking = false;
 
         Collider2D[] colliders = Physics2D.OverlapCircleAll(gameObject.transform.position, 1f);
 		if (colliders.Length != 0)

@@ -36,9 +36,5 @@ public class MouthArea : MonoBehaviour
                 }
             }
         }
-        else
-        {
-            dylan.talking = false;
-        }
 	}
 }

@@ -107,12 +107,12 @@ public class ObjectPool : MonoBehaviour
 
     public static bool scanForDatabases(string tag, GameObject me)
     {
-        GameObject[] objecs = GameObject.FindGameObjectsWithTag(tag);
-        if (objecs.Length != 0)
+        GameObject[] tagged = GameObject.FindGameObjectsWithTag(tag);
+        if (tagged.Length != 0)
         {
-            for (int i = 0; i < objecs.Length; i++)
+            for (int i = 0; i < tagged.Length; i++)
             {
-                if (objecs[i].tag == tag && objecs[i] != me)
+                if (tagged[i].tag == tag && tagged[i] != me)
                 {
                     return true;
                 }

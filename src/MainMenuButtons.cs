@@ -32,7 +32,7 @@ public class MainMenuButtons : MonoBehaviour
         }
 
         Collider2D[] overlaps = Physics2D.OverlapPointAll(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-        if (overlaps.Length > 0f)
+        if (overlaps.Length > 0)
         {
             bool overlappingSelf = false;
             for (int i = 0; i < overlaps.Length; i++)

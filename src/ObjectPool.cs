@@ -32,8 +32,7 @@ public class ObjectPool : MonoBehaviour
         objectLists = new List<List<GameObject>>();
         for (int i = 0; i < objects.Length; i++)
         {
-            List<GameObject> temp = new List<GameObject>();
-            objectLists.Add(temp);
+            objectLists.Add(new List<GameObject>());
             for (int j = 0; j < listSize; j++)
             {
                 GameObject current = (GameObject)Instantiate(objects[i], Vector3.zero, Quaternion.identity);
